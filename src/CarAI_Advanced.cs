@@ -61,7 +61,7 @@ public class CarAI_Advanced : MonoBehaviour
                 RespawnTimer = 0;
 
                 transform.position = Target.position;
-                transform.rotation = Quaternion.Euler(0, Target.rotation.y - 90, 0);
+                transform.rotation = Quaternion.Euler(0, Target.rotation.eulerAngles.y - 90, 0);
             }
         }
         else

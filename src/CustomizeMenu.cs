@@ -198,7 +198,7 @@ public Texture2D btncar17;
 
 		SelectedCar = saves.SelectedCar;
 		saves.LicensePlate = LicensePlateInput.GetComponent<UIInput>().value;
-		SelectedCar = OriginalSelectedCar;
+		OriginalSelectedCar = SelectedCar;
 		saves.SelectedCar = SelectedCar;
 
 		PlayerPrefs.SetInt("PopOpen", 0);

@@ -13,7 +13,11 @@ public class Highscore : MonoBehaviour {
 	}
 	
 	private void get_scores() {
-		
+		current_score = saves.current_score;
+		num1 = current_score / 1000 % 10;
+		num2 = current_score / 100 % 10;
+		num3 = current_score / 10 % 10;
+		num4 = current_score % 10;
 	}
 	
 	// Update is called once per frame

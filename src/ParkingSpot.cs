@@ -22,6 +22,7 @@ public class ParkingSpot : MonoBehaviour
 		this.CountG = GameObject.Find("TimeLabel");
 		this.GameSettings = GameObject.Find("GAME_SETTINGS");
 		this.MCS = GameObject.Find("Car").GetComponent<MainCarScript>();
+		this.PickupShowObject = GameObject.Find("PickupShowObject");
 		// These keys are reset for the new level. Other scripts read the radar, parked count and
 		// all-coins flag from PlayerPrefs.
 		PlayerPrefs.SetInt("TimesParked", this.TimesParked);
