@@ -116,7 +116,11 @@ public class Host
 				Frames(1);
 				break;
 			case "type":
-				Engine.FindAny(w[1]).GetComponent<UIInput>().value = string.Join(" ", w, 2, w.Length - 2);
+				UIInput field = Engine.FindAny(w[1]).GetComponent<UIInput>();
+				if (field.enabled)
+				{
+					field.value = string.Join(" ", w, 2, w.Length - 2);
+				}
 				break;
 			case "trigger":
 				string message = w[1] == "enter" ? "OnTriggerEnter" : w[1] == "stay" ? "OnTriggerStay" : "OnTriggerExit";

@@ -35,6 +35,9 @@ public static partial class Scenes
 			case "menu":
 				Menu();
 				break;
+			case "CustomizeMenu":
+				Garage();
+				break;
 			case "Shop":
 				break;
 			default:
@@ -188,13 +191,37 @@ public static partial class Scenes
 		return found;
 	}
 
+	/// <summary>Decals/Car_N: the decal textures Decal_1..4 that a car's decal picks 4..7 show.</summary>
 	public static UnityEngine.Object[] LoadAll(string path)
 	{
-		return new UnityEngine.Object[0];
+		if (!path.StartsWith("Decals/Car_"))
+		{
+			return new UnityEngine.Object[0];
+		}
+		UnityEngine.Object[] decals = new UnityEngine.Object[4];
+		for (int i = 0; i < decals.Length; i++)
+		{
+			decals[i] = Load(path + "/Decal_" + (i + 1));
+		}
+		return decals;
 	}
 
 	static UnityEngine.Object MakeResource(string path)
 	{
+		if (path.StartsWith("Materials/"))
+		{
+			return new Material(path.Substring(10));
+		}
+		if (path.StartsWith("Decals/"))
+		{
+			return new Texture2D(path.Substring(path.LastIndexOf('/') + 1));
+		}
+		if (path.StartsWith("Cars/Car_"))
+		{
+			GameObject car = Car(int.Parse(path.Substring(9)));
+			Wire();
+			return car;
+		}
 		return null;
 	}
 }
