@@ -38,6 +38,9 @@ public static partial class Scenes
 			case "CustomizeMenu":
 				Garage();
 				break;
+			case "level_selection":
+				LevelSelection();
+				break;
 			case "Shop":
 				break;
 			default:
