@@ -96,12 +96,12 @@ public class Host
 				Frames(int.Parse(w[1]));
 				break;
 			case "click":
-				pointer = ScreenPoint(w[1]);
+				pointer = ScreenPoint(Rest(w, 1, 0));
 				Pointer(true);
 				Pointer(false);
 				break;
 			case "press":
-				pointer = ScreenPoint(w[1]);
+				pointer = ScreenPoint(Rest(w, 1, 0));
 				Pointer(true);
 				break;
 			case "drag":
@@ -124,17 +124,17 @@ public class Host
 				break;
 			case "trigger":
 				string message = w[1] == "enter" ? "OnTriggerEnter" : w[1] == "stay" ? "OnTriggerStay" : "OnTriggerExit";
-				PlayerCar().SendMessage(message, Engine.FindAny(w[2]).GetComponent<Collider>());
+				PlayerCar().SendMessage(message, Engine.FindAny(Rest(w, 2, 0)).GetComponent<Collider>());
 				break;
 			case "collide":
-				PlayerCar().SendMessage("OnCollisionEnter", new Collision(Engine.FindAny(w[1])));
+				PlayerCar().SendMessage("OnCollisionEnter", new Collision(Engine.FindAny(Rest(w, 1, 0))));
 				break;
 			case "speed":
 				GameObject car = PlayerCar();
 				car.rigidbody.velocity = car.transform.forward * float.Parse(w[1]);
 				break;
 			case "get":
-				output.WriteLine(Get(w[1], w[2], w[3]));
+				output.WriteLine(Get(Rest(w, 1, 2), w[w.Length - 2], w[w.Length - 1]));
 				break;
 			case "pref":
 				string text = PlayerPrefs.GetString(w[1]);
@@ -147,6 +147,12 @@ public class Host
 				output.WriteLine("! unknown command " + w[0]);
 				break;
 		}
+	}
+
+	/// <summary>An object name may hold spaces ("UI Root"): the words from first up to the last few.</summary>
+	static string Rest(string[] words, int first, int after)
+	{
+		return string.Join(" ", words, first, words.Length - first - after);
 	}
 
 	void Frames(int count)

@@ -41,6 +41,12 @@ public static partial class Scenes
 			case "level_selection":
 				LevelSelection();
 				break;
+			case "GameLevel":
+			case "GameLevel2":
+			case "GameLevel3":
+			case "GameLevel4":
+				GameLevel();
+				break;
 			case "Shop":
 				break;
 			default:
@@ -218,6 +224,12 @@ public static partial class Scenes
 		if (path.StartsWith("Decals/"))
 		{
 			return new Texture2D(path.Substring(path.LastIndexOf('/') + 1));
+		}
+		if (path.StartsWith("Levels/Level_"))
+		{
+			GameObject level = LevelObjects(int.Parse(path.Substring(path.LastIndexOf('_') + 1)));
+			Wire();
+			return level;
 		}
 		if (path.StartsWith("Cars/Car_"))
 		{
