@@ -41,7 +41,8 @@ public class Play
 	{
 		int start = Output.GetStringBuilder().Length;
 		Host.Commands(commands);
-		return Output.ToString().Substring(start).Replace("\r", "").TrimEnd('\n').Split('\n');
+		string text = Output.ToString().Substring(start).Replace("\r", "");
+		return (text.EndsWith("\n") ? text.Substring(0, text.Length - 1) : text).Split('\n');
 	}
 
 	/// <summary>What one `get` or `pref` command prints.</summary>
