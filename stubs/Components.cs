@@ -102,12 +102,11 @@ namespace UnityEngine
 		public float motorTorque;
 		public float brakeTorque;
 		public float steerAngle;
-		public bool isGrounded = true;
 
 		public bool GetGroundHit(out WheelHit hit)
 		{
 			hit = new WheelHit();
-			return isGrounded;
+			return true;
 		}
 	}
 
