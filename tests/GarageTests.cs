@@ -80,6 +80,9 @@ public class GarageTests
 		Assert.Equal("2", play.Get("get Car_2(Clone) CarUserControl SelectedGlass"));
 		Assert.Equal("1", play.Get("pref Car_2Bought_Glass_2"));
 		Assert.Equal("0", play.Get("pref Car_1Bought_Glass_2"));
+		play.Do("click DoneButton\nclick BackButton\nframes 120\nclick play_btn\nframes 122");
+		Assert.NotNull(GameObject.Find("Car_2(Clone)"));
+		Assert.Equal("2", play.Get("pref SelectedCar"));
 	}
 
 	[Fact]

@@ -63,10 +63,13 @@ public class PlayLevelTests
 	public void ParkMultipleNeedsBothSpotsInOrder()
 	{
 		Play play = Level(1, "--mode", "ParkMultiple");
+		GameObject.Find("GAME_SETTINGS").GetComponent<Main>().ChangeItemWhenParked = true;
 		Assert.Equal("", Park(play, "parking_spot_1_2"));
 		Park(play, "parking_spot_1_1");
 		play.Do("frames 160");
 		Assert.Equal(1, Parking().TimesParked);
+		Assert.True(Saves().PickupShowObject_on);
+		Assert.Null(GameObject.Find("PickupShowObject"));
 		Assert.False(Saves().level_comp);
 		Assert.Equal("True", play.Get("get parking_spot_1_2 GameObject activeSelf"));
 		Assert.Equal("False", play.Get("get parking_spot_1_1 GameObject activeSelf"));
