@@ -28,6 +28,7 @@ public class GarageTests
 		play.Do("click SelectPaintMenu\nclick Icon_3");
 		Assert.Equal("100", play.Get("get CostLabel UILabel text"));
 		Assert.Equal("Body_3", BodyPaint("Car_1(Clone)"));
+		Assert.Equal("False", play.Get("get Car_1(Clone) CarAudio enabled"));
 		Assert.Equal("50", play.Get("click Icon_Unlock\nget MoneyLabel UILabel text"));
 		Assert.Equal("False", play.Get("get Icon_Unlock GameObject activeSelf"));
 		play.Do("click BackButton\nclick BackButton\nframes 120");
