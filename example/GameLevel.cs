@@ -8,9 +8,7 @@ public static partial class Scenes
 {
 	static void GameLevel()
 	{
-		GameObject ui = Obj("UICamera");
-		ui.transform.position = UiOrigin + new Vector3(0f, 0f, -100f);
-		ui.AddComponent<Camera>();
+		Camera ui = UiCamera();
 		Obj("EasyTouch").AddComponent<EasyTouch>();
 		GameObject spawn = Obj("Car");
 		spawn.AddComponent<MainCarScript>();
@@ -45,7 +43,7 @@ public static partial class Scenes
 			}
 		}
 		root.AddComponent<PauseMenuScript>().enabled = false;
-		hud.UIcam = ui.camera;
+		hud.UIcam = ui;
 		hud.PauseMenu = Obj("PauseMenu", root);
 		hud.PauseMenu.SetActive(false);
 		hud.GearBoxParking = new Texture2D("GearBoxParking");

@@ -11,9 +11,7 @@ public static partial class Scenes
 		GameObject main = Obj("Main Camera", customCam);
 		main.tag = "MainCamera";
 		main.AddComponent<Camera>();
-		GameObject ui = Obj("UICamera");
-		ui.transform.position = UiOrigin + new Vector3(0f, 0f, -100f);
-		ui.AddComponent<Camera>();
+		UiCamera();
 		GameObject root = Obj("UI Root");
 		CustomizeMenu menu = root.AddComponent<CustomizeMenu>();
 		menu.CustomCam = customCam;

@@ -117,9 +117,14 @@ public static partial class Scenes
 		GameObject main = Obj("Main Camera");
 		main.tag = "MainCamera";
 		main.AddComponent<Camera>();
+		UiCamera();
+	}
+
+	static Camera UiCamera()
+	{
 		GameObject ui = Obj("UICamera");
 		ui.transform.position = UiOrigin + new Vector3(0f, 0f, -100f);
-		ui.AddComponent<Camera>();
+		return ui.AddComponent<Camera>();
 	}
 
 	/// <summary>NGUI_LoadingUP: two shutters that open on scene start and close before a load, and the fading line.</summary>
