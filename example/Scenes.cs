@@ -56,7 +56,7 @@ public static partial class Scenes
 		Wire();
 	}
 
-	/// <summary>Every scene holds GAME_SETTINGS and CAR_MATERIALS (the copies keep one of each); the save is made once.</summary>
+	/// <summary>Every scene holds GAME_SETTINGS and CAR_MATERIALS (the copies keep one of each); the save is made and loaded once.</summary>
 	static void Persistent()
 	{
 		if (saves == null)
@@ -64,6 +64,11 @@ public static partial class Scenes
 			GameObject save = new GameObject("SAVES");
 			saves = save.AddComponent<Save_score>();
 			UnityEngine.Object.DontDestroyOnLoad(save);
+			// A run started with --scene plays on the save the menu made, as one through the menu would.
+			if (PlayerPrefs.GetInt("SAVEHERE") == 5)
+			{
+				saves.load_game();
+			}
 		}
 		Main main = Obj("GAME_SETTINGS").AddComponent<Main>();
 		// Hidden public fields are serialized too, so the scene holds the mode flags as well.

@@ -7,7 +7,7 @@ public class LevelTests
 	public static Play Level(int level = 1, params string[] args)
 	{
 		Play first = new Play(args);
-		first.Do("frames 60");
+		first.Do("frames 60\nclick Like_btn");
 		string[] all = new string[args.Length + 2];
 		args.CopyTo(all, 0);
 		all[args.Length] = "--scene";

@@ -36,8 +36,9 @@ public class PlayLevelTests
 		play.Do("frames 1");
 		Assert.True(Saves().level_comp);
 		Assert.Equal(2, Saves().Area_1_LevelsUnlocked);
+		Assert.Equal(1, Saves().Area_2_LevelsUnlocked);
 		Assert.True(Saves().Area_1_Level_1_Score > 990);
-		Assert.Equal(Saves().Area_1_Level_1_Score, Saves().Money);
+		Assert.Equal(Saves().Area_1_Level_1_Score + 100, Saves().Money);
 		Assert.Equal("1", play.Get("pref nextspecialofftime"));
 		Assert.Equal(ads + 1, AdmobAd.InterstitialsLoaded);
 		HUD_CameraScript hud = GameObject.Find("UI Root").GetComponent<HUD_CameraScript>();
