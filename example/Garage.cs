@@ -53,6 +53,7 @@ public static partial class Scenes
 		Button("SelectNeonB", menu.NeonMenu);
 		menu.LicensePlateMenu = Obj("LicensePlateMenu", root);
 		menu.LicensePlateInput = Widget<UIInput>("LicensePlateInput", menu.LicensePlateMenu).gameObject;
+		menu.LicensePlateInput.GetComponent<UIInput>().savedAs = "LicensePlateInput";
 		menu.PlateUnlock = Obj("PlateUnlock", menu.LicensePlateMenu);
 		menu.PlateLock = Obj("PlateLock", menu.LicensePlateMenu);
 		Button("LicensePlateUnlock", menu.PlateLock);

@@ -48,5 +48,35 @@ public class UIPanel : MonoBehaviour
 
 public class UIInput : MonoBehaviour
 {
-	public string value = string.Empty;
+	public string savedAs;
+	string text = string.Empty;
+	bool started;
+
+	/// <summary>The text, kept in PlayerPrefs under savedAs when that is set; the field starts from what is kept there.</summary>
+	public string value
+	{
+		get
+		{
+			Start();
+			return text;
+		}
+		set
+		{
+			started = true;
+			text = value;
+			if (!string.IsNullOrEmpty(savedAs))
+			{
+				PlayerPrefs.SetString(savedAs, value);
+			}
+		}
+	}
+
+	void Start()
+	{
+		if (!started && !string.IsNullOrEmpty(savedAs) && PlayerPrefs.HasKey(savedAs))
+		{
+			text = PlayerPrefs.GetString(savedAs);
+		}
+		started = true;
+	}
 }

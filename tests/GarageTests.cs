@@ -94,10 +94,22 @@ public class GarageTests
 		Assert.Equal("", play.Get("frames 1\nget TXT TextMesh text"));
 		play.Do("click LicensePlateUnlock\ntype LicensePlateInput ABC 123\nframes 1");
 		Assert.Equal("0", play.Get("get MoneyLabel UILabel text"));
-		GameObject car = GameObject.Find("Car_1(Clone)");
-		Assert.Equal("ABC 123", car.transform.Find("LicensePlateFront").Find("TXT").GetComponent<TextMesh>().text);
-		Assert.Equal("ABC 123", car.transform.Find("LicensePlateBack").Find("TXT").GetComponent<TextMesh>().text);
-		play.Do("click DoneButton\nclick SelectPlay\nframes 120");
+		Assert.Equal("ABC 123|ABC 123", Plates("Car_1(Clone)"));
+		play.Do("click DoneButton\nclick BackButton\nframes 130\nclick play_btn\nframes 130");
+		Assert.Equal("ABC 123|ABC 123", Plates("Car_1(Clone)"));
+		play.Do("click SelectPlay\nframes 120");
 		Assert.Equal("level_selection", play.Get("scene"));
+		Play next = Play.Again(play);
+		next.Do("frames 10\nclick play_btn\nframes 130");
+		Assert.Equal("ABC 123", next.Get("get LicensePlateInput UIInput value"));
+		Assert.Equal("ABC 123|ABC 123", Plates("Car_1(Clone)"));
+		next.Do("click SelectPlay\nframes 122\nclick LevelButton_1\nframes 130");
+		Assert.Equal("ABC 123|ABC 123", Plates(LevelTests.Car().name));
+	}
+
+	static string Plates(string car)
+	{
+		Transform body = GameObject.Find(car).transform;
+		return body.Find("LicensePlateFront").Find("TXT").GetComponent<TextMesh>().text + "|" + body.Find("LicensePlateBack").Find("TXT").GetComponent<TextMesh>().text;
 	}
 }
