@@ -108,7 +108,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void PauseFreezesTheCarAndResumes()
+	public void PauseFreezesTheCarAndResumesByKeyOrTouch()
 	{
 		Play play = Level();
 		play.Do("click GearBox\npress GasButton\nframes 2\nrelease\nclick PauseButton\npress GasButton\nframes 3");
@@ -119,6 +119,12 @@ public class LevelTests
 		Assert.Equal(0f, Wheel(3).motorTorque);
 		play.Do("release\nkey Escape\nframes 1");
 		Assert.Equal("0", play.Get("pref PopOpen"));
+		Assert.Equal("False", play.Get("get PauseMenu GameObject activeSelf"));
+		Assert.Equal(RigidbodyConstraints.None, Car().rigidbody.constraints);
+		play.Do("click PauseButton\nclick PauseButton\nframes 1");
+		Assert.Equal("False", play.Get("get SAVES Save_score Pause"));
+		Assert.Equal("0", play.Get("pref PopOpen"));
+		Assert.Equal("False", play.Get("get UI Root PauseMenuScript enabled"));
 		Assert.Equal("False", play.Get("get PauseMenu GameObject activeSelf"));
 		Assert.Equal(RigidbodyConstraints.None, Car().rigidbody.constraints);
 	}
