@@ -346,7 +346,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Keeps its settings and records what it was asked to play.</summary>
+	/// <summary>Keeps its settings and records the one-shots it was asked to play.</summary>
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
@@ -357,18 +357,15 @@ namespace UnityEngine
 		public float minDistance = 1f;
 		public float maxDistance = 500f;
 		public float dopplerLevel = 1f;
-		public bool isPlaying;
 		public int oneShots;
 		public AudioClip lastOneShot;
 
 		public void Play()
 		{
-			isPlaying = true;
 		}
 
 		public void Stop()
 		{
-			isPlaying = false;
 		}
 
 		public void PlayOneShot(AudioClip shot)
