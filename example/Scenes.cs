@@ -71,10 +71,6 @@ public static partial class Scenes
 			}
 		}
 		Main main = Obj("GAME_SETTINGS").AddComponent<Main>();
-		// Hidden public fields are serialized too, so the scene holds the mode flags as well.
-		main.GameMode_Parking = Mode == "Parking";
-		main.GameMode_ParkMultiple = Mode == "ParkMultiple";
-		main.GameMode_CollectAndParking = Mode == "CollectAndParking";
 		Inspector(main, "GameModes", new Main.GModes { GameMode_Parking = Mode == "Parking", GameMode_ParkMultiple = Mode == "ParkMultiple", GameMode_CollectAndParking = Mode == "CollectAndParking" });
 		Inspector(main, "ParkingMode", new Main.ParkMode());
 		Inspector(main, "ParkingMultiple", new Main.ParkMultiple());

@@ -19,8 +19,8 @@ public class Main : MonoBehaviour
 		}
 		// Keeps this object across scene loads so the settings survive level changes.
 		UnityEngine.Object.DontDestroyOnLoad(base.transform.gameObject);
-		this.SetGameModePref();
 		this.SetAllVariables();
+		this.SetGameModePref();
 	}
 
 	/// <summary>
