@@ -136,7 +136,7 @@ public class HUD_CameraScript : MonoBehaviour
 	
 	private bool RoughlyEqual(float a, float b, float num = 1.5f)
 	{
-		return (Mathf.Abs(a - b) < num);
+		return (Mathf.Abs(Mathf.DeltaAngle(a, b)) < num);
 	}
 	
 	private void Update()
@@ -195,8 +195,8 @@ public class HUD_CameraScript : MonoBehaviour
 				                                             Mathf.LerpAngle(Cam.transform.localEulerAngles.z, PosFinish.z, CamSpeed / 6));
 			}
 			
-			if(RoughlyEqual(Cam.transform.localEulerAngles.x, PosFinish.x,3f) ||
-			   RoughlyEqual(Cam.transform.localEulerAngles.y, PosFinish.y, 3f)  ||
+			if(RoughlyEqual(Cam.transform.localEulerAngles.x, PosFinish.x,3f) &&
+			   RoughlyEqual(Cam.transform.localEulerAngles.y, PosFinish.y, 3f)  &&
 			   RoughlyEqual(Cam.transform.localEulerAngles.z, PosFinish.z, 3f))
 			{
 				transform.GetComponent<level_complete>().ShowGameOverScreen();

@@ -299,8 +299,8 @@ namespace UnityEngine
 			return a + (b - a) * Clamp01(t);
 		}
 
-		/// <summary>Lerps along the shorter way round the circle.</summary>
-		public static float LerpAngle(float a, float b, float t)
+		/// <summary>The shorter way round the circle from a to b, in -180..180.</summary>
+		public static float DeltaAngle(float a, float b)
 		{
 			float delta = (b - a) % 360f;
 			if (delta > 180f)
@@ -311,7 +311,13 @@ namespace UnityEngine
 			{
 				delta += 360f;
 			}
-			return a + delta * Clamp01(t);
+			return delta;
+		}
+
+		/// <summary>Lerps along the shorter way round the circle.</summary>
+		public static float LerpAngle(float a, float b, float t)
+		{
+			return a + DeltaAngle(a, b) * Clamp01(t);
 		}
 
 		public static float InverseLerp(float a, float b, float value)

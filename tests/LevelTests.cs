@@ -105,6 +105,9 @@ public class LevelTests
 		play.Do("frames 80");
 		Assert.InRange(Cam().localEulerAngles.y, 63.5f, 66.5f);
 		Assert.True(Cam().GetComponent<TouchCameraOrbit>().enabled);
+		play.Do("press CamTop\ndrag 0 -100\nrelease\nframes 80");
+		Assert.InRange(Cam().localEulerAngles.y, 0f, 1.5f);
+		Assert.True(Cam().GetComponent<TouchCameraOrbit>().enabled);
 	}
 
 	[Fact]
