@@ -42,13 +42,25 @@ public static partial class Scenes
 			Button(name, menu.SelectMenu);
 		}
 		menu.CarMenu = Obj("CarMenu", root);
+		Button("PreviousCar", menu.CarMenu);
+		Button("NextCar", menu.CarMenu);
 		menu.PaintMenu = Obj("PaintMenu", root);
 		menu.SelectedBody_1 = Button("SelectedBody_1", menu.PaintMenu);
+		foreach (string name in new[] { "PreviousPaint", "NextPaint", "PreviousDecal", "NextDecal" })
+		{
+			Button(name, menu.PaintMenu);
+		}
 		menu.WheelMenu = Obj("WheelMenu", root);
 		Button("SelectWheelB", menu.WheelMenu);
 		Button("SelectWheelColorB", menu.WheelMenu);
+		foreach (string name in new[] { "PreviousWheel", "NextWheel", "PreviousWheelColor", "NextWheelColor" })
+		{
+			Button(name, menu.WheelMenu);
+		}
 		menu.GlassMenu = Obj("GlassMenu", root);
 		Button("SelectGlassB", menu.GlassMenu);
+		Button("PreviousGlass", menu.GlassMenu);
+		Button("NextGlass", menu.GlassMenu);
 		menu.NeonMenu = Obj("NeonMenu", root);
 		Button("SelectNeonB", menu.NeonMenu);
 		menu.LicensePlateMenu = Obj("LicensePlateMenu", root);

@@ -277,51 +277,51 @@ public Texture2D btncar17;
 		}
 		if (DetectHit.transform.name == "PreviousCar") {
 				ClickSoundSource.PlayOneShot(ClickSound);
-				StartChangingCar(-1);
+				StartChangingCar(SelectedCar - 1);
 						}
 					if (DetectHit.transform.name == "NextCar") {
 						ClickSoundSource.PlayOneShot(ClickSound);
-						StartChangingCar(1);
+						StartChangingCar(SelectedCar + 1);
 						}
 					if (DetectHit.transform.name == "PreviousWheel") {
 							ClickSoundSource.PlayOneShot(ClickSound);
-							ChangeWheel(-1);
+							ChangeWheel((TempCar.GetComponent<CarUserControl>().SelectedWheels + TotalWheelAmmount - 2) % TotalWheelAmmount + 1);
 						}
 					if (DetectHit.transform.name == "NextWheel") {
 						ClickSoundSource.PlayOneShot(ClickSound);
-						ChangeWheel(1);
+						ChangeWheel(TempCar.GetComponent<CarUserControl>().SelectedWheels % TotalWheelAmmount + 1);
 						}
 					if (DetectHit.transform.name == "NextPaint") {
 						ClickSoundSource.PlayOneShot(ClickSound);
-						ChangePaint(1);
+						ChangePaint(TempCar.GetComponent<CarUserControl>().SelectedPaint % TotalPaintAmmount + 1);
 						}
 					if (DetectHit.transform.name == "PreviousPaint") {
 						ClickSoundSource.PlayOneShot(ClickSound);
-						ChangePaint(-1);
+						ChangePaint((TempCar.GetComponent<CarUserControl>().SelectedPaint + TotalPaintAmmount - 2) % TotalPaintAmmount + 1);
 						}
 				if (DetectHit.transform.name == "NextDecal") {
 						ClickSoundSource.PlayOneShot(ClickSound);
-						ChangeDecal(1);
+						ChangeDecal(TempCar.GetComponent<CarUserControl>().SelectedDecals % TotalDecalAmmount + 1);
 					}
 					if (DetectHit.transform.name == "PreviousDecal") {
 						ClickSoundSource.PlayOneShot(ClickSound);
-						ChangeDecal(-1);
+						ChangeDecal((TempCar.GetComponent<CarUserControl>().SelectedDecals + TotalDecalAmmount - 2) % TotalDecalAmmount + 1);
 					}
 					if (DetectHit.transform.name == "NextWheelColor") {
 						ClickSoundSource.PlayOneShot(ClickSound);
-						ChangeWheelColor(1);
+						ChangeWheelColor(TempCar.GetComponent<CarUserControl>().SelectedWheelsColor % TotalPaintAmmount + 1);
 						}
 					if (DetectHit.transform.name == "PreviousWheelColor") {
 						ClickSoundSource.PlayOneShot(ClickSound);
-						ChangeWheelColor(-1);
+						ChangeWheelColor((TempCar.GetComponent<CarUserControl>().SelectedWheelsColor + TotalPaintAmmount - 2) % TotalPaintAmmount + 1);
 						}
 					if (DetectHit.transform.name == "PreviousGlass") {
 						ClickSoundSource.PlayOneShot(ClickSound);
-						ChangeGlass(-1);
+						ChangeGlass((TempCar.GetComponent<CarUserControl>().SelectedGlass + TotalGlassAmmount - 2) % TotalGlassAmmount + 1);
 						}
 					if (DetectHit.transform.name == "NextGlass") {
 						ClickSoundSource.PlayOneShot(ClickSound);
-						ChangeGlass(1);
+						ChangeGlass(TempCar.GetComponent<CarUserControl>().SelectedGlass % TotalGlassAmmount + 1);
 						}
 					if (DetectHit.transform.name == "SelectPlay") {
 								ClickSoundSource.PlayOneShot(ClickSound);
@@ -1126,7 +1126,7 @@ CamChild.transform.localPosition = new Vector3(0, 0, Mathf.Lerp(CamChild.transfo
 		int TotalPaintAmount = TotalPaintAmmount;
 		if (!((bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_WheelsColor_" + num).GetValue(TempCar.GetComponent<CarUserControl>()))) {
       		Icon_Unlock.SetActive(true);
-      		Icon_Unlock.transform.Find("CostLabel").GetComponent<UILabel>().text = PaintCost.ToString();
+      		Icon_Unlock.transform.Find("CostLabel").GetComponent<UILabel>().text = WheelColorCost.ToString();
         		} else {
         			Icon_Unlock.SetActive(false);
         	}
@@ -1180,7 +1180,7 @@ CamChild.transform.localPosition = new Vector3(0, 0, Mathf.Lerp(CamChild.transfo
 					CheckIcons();
 	}
 	public void ChangeDecal (int num) {
-		int TotalPaintAmount = TotalNeonAmmount;
+		int TotalPaintAmount = TotalDecalAmmount;
 		TotalPaintAmount++;
 		if (!((bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Decals_" + num).GetValue(TempCar.GetComponent<CarUserControl>()))) {
       		Icon_Unlock.SetActive(true);

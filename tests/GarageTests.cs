@@ -68,6 +68,24 @@ public class GarageTests
 	}
 
 	[Fact]
+	public void NextAndPreviousStepRoundTheCarsAndParts()
+	{
+		Play play = Garage(0);
+		Assert.Equal("2", play.Get("click SelectCarMenu\nclick NextCar\nget SAVES Save_score SelectedCar"));
+		Assert.Equal("17", play.Get("click PreviousCar\nclick PreviousCar\nget SAVES Save_score SelectedCar"));
+		play.Do("click NextCar\nclick DoneButton");
+		string[][] parts = { new[] { "SelectWheelMenu", "Wheel", "SelectedWheels", "14" }, new[] { "SelectWheelMenu\nclick SelectWheelColorB", "WheelColor", "SelectedWheelsColor", "10" },
+			new[] { "SelectPaintMenu", "Paint", "SelectedPaint", "10" }, new[] { "SelectDecalsMenu", "Decal", "SelectedDecals", "7" }, new[] { "SelectGlassMenu", "Glass", "SelectedGlass", "10" } };
+		foreach (string[] part in parts)
+		{
+			string get = "\nget Car_1(Clone) CarUserControl " + part[2];
+			Assert.Equal(part[3], play.Get("click " + part[0] + "\nclick Previous" + part[1] + get));
+			Assert.Equal("2", play.Get("click Next" + part[1] + "\nclick Next" + part[1] + get));
+			play.Do("click BackButton\nclick BackButton");
+		}
+	}
+
+	[Fact]
 	public void PartsAreSavedPerCar()
 	{
 		Play play = Garage(300);
