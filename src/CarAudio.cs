@@ -96,9 +96,9 @@ public class CarAudio : MonoBehaviour
             {
                 if ( EngineStarted == false )
                 {
-                    // The blending below waits until ThrottleClip.length seconds have passed,
-                    // counted only while not paused.
-                    if ( EngineStartedtim > ThrottleClip.length )
+                    // The blending below waits until the start clip has played, counted only
+                    // while not paused.
+                    if ( EngineStartedtim > StartEngine.length )
                     {
                         EngineStartedtim = 0f;
                         EngineStarted = true;
@@ -117,6 +117,14 @@ public class CarAudio : MonoBehaviour
                     // Squared distances are compared so no square root is needed. StopSound clears
                     // startedSound, which also stops the blending below.
                     StopSound();
+                }
+                else if ( !startedSound && camDist < maxRolloffDistance * maxRolloffDistance )
+                {
+                    // back in hearing range: the looping sources are set up again
+                    BrakeSource = SetUpEngineAudioSource( BrakeSound );
+                    skidSource = SetUpEngineAudioSource( skidClip );
+                    ThrottleSource = SetUpEngineAudioSource( ThrottleClip );
+                    startedSound = true;
                 }
                 
                 // update the sounds once the engine has started
@@ -189,7 +197,7 @@ public class CarAudio : MonoBehaviour
                     skidSource.dopplerLevel = useDoppler ? dopplerLevel : 0;
                 }
             }
-            else
+            else if ( startedSound )
             {
                 ThrottleSource.volume = 0;
             }

@@ -144,6 +144,13 @@ public class LevelTests
 		Assert.Equal(0.875f, throttle.pitch, 3);
 		play.Do("release\nkey Escape\nframes 1");
 		Assert.Equal(0f, throttle.volume);
+		Vector3 home = Car().transform.position;
+		Car().transform.position = home + new Vector3(1000f, 0f, 0f);
+		play.Do("key Escape\nframes 1");
+		Assert.Empty(Car().GetComponents<AudioSource>());
+		Car().transform.position = home;
+		play.Do("press GasButton\nframes 3");
+		Assert.Equal(0.75f, Car().GetComponents<AudioSource>()[2].volume, 3);
 	}
 
 	[Fact]
