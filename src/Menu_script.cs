@@ -45,14 +45,14 @@ public class menu_script : MonoBehaviour {
 
 		ClickSoundSource = SetUpEngineAudioSource(ClickSound, 0.5f, false);
 		
+		SetSAVES();
+		
 		SetSettingsButtons(1);
 		SetSettingsButtons(2);
 		SetSettingsButtons(3);
 		SettingsMenu.SetActive(false);
 		QuitMenu.SetActive(false);
 
-		SetSAVES();
-		
 		GameObject SetMoney = GameObject.Find("MoneyLabel");
 		SetMoney.GetComponent<UILabel>().text = saves.Money.ToString();
 
