@@ -120,11 +120,11 @@ public class CarAI_Advanced : MonoBehaviour
     {
 		Vector3 perp = Vector3.Cross(fwd, targetDir);
 		float dir = Vector3.Dot(perp, up);
-		float kara = 0.8f;
+		float deadZone = 0.8f;
 
-		if ( dir > kara)
+		if ( dir > deadZone)
 			return 1;
-		else if ( dir < -kara )
+		else if ( dir < -deadZone )
 			return -1;
 		else
 			return 0;

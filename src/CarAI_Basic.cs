@@ -62,18 +62,18 @@ public class CarAI_Basic : MonoBehaviour
         dirNum = AngleDir(transform.forward, heading, transform.up);
 
         // Forward distance per step. With Speed 5 and a 0.02 s step, the car moves 0.1 units.
-        float steerAmount = 1f * Speed * Time.deltaTime;
+        float moveAmount = 1f * Speed * Time.deltaTime;
         // Turn per step. With TurnSpeed 45 and a 0.02 s step this is 0.9 degrees, and it is zero
         // inside AngleDir's dead zone.
         float autoSteerAmount= dirNum * TurnSpeed * Time.deltaTime * 1;
 
-        Vector3 my = transform.rotation.eulerAngles;
-            my.y = transform.rotation.eulerAngles.y + autoSteerAmount;
+        Vector3 angles = transform.rotation.eulerAngles;
+            angles.y = transform.rotation.eulerAngles.y + autoSteerAmount;
 
         if (!Crashed)
         {
-            transform.eulerAngles = my;
-            transform.Translate(Vector3.forward * steerAmount);
+            transform.eulerAngles = angles;
+            transform.Translate(Vector3.forward * moveAmount);
         }
 
         float distanceToTarget = Vector3.Distance(transform.position, Target);
@@ -88,11 +88,11 @@ public class CarAI_Basic : MonoBehaviour
     {
 		Vector3 perp = Vector3.Cross(fwd, targetDir);
 		float dir = Vector3.Dot(perp, up);
-		float kara = 0.8f;
+		float deadZone = 0.8f;
 
-		if ( dir > kara)
+		if ( dir > deadZone)
 			return 1;
-		else if ( dir < -kara )
+		else if ( dir < -deadZone )
 			return -1;
 		else
 			return 0;
