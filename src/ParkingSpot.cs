@@ -42,7 +42,7 @@ public class ParkingSpot : MonoBehaviour
 			this.HealthOriginal = this.HealthAmmount;
 			// HealthXScale keeps the full pixel width for later scaling and for the reset in
 			// ChangeHealthBarWidth.
-			this.HealthXScale = (float)this.HealthBar.GetComponent<UITexture>().width;
+			this.HealthXScale = this.HealthBar.GetComponent<UITexture>().width;
 		}
 		else
 		{
@@ -52,8 +52,8 @@ public class ParkingSpot : MonoBehaviour
 		this.CoinArray = GameObject.FindGameObjectsWithTag("Coin");
 		// The star total is the number of Coin-tagged objects present at level start.
 		this.saves.TotalStars = this.CoinArray.Length;
-		GameObject gameObject = GameObject.Find("CollectedStarsLabel");
-		gameObject.GetComponent<UILabel>().text = this.saves.StarsCollected.ToString() + "/" + this.CoinArray.Length;
+		GameObject starsLabel = GameObject.Find("CollectedStarsLabel");
+		starsLabel.GetComponent<UILabel>().text = this.saves.StarsCollected.ToString() + "/" + this.CoinArray.Length;
 		this.CountG.GetComponent<UILabel>().text = string.Empty;
 	}
 
@@ -107,35 +107,35 @@ public class ParkingSpot : MonoBehaviour
 			// analytics run only once per level.
 			if (!this.CarParkedFinal)
 			{
-				// Random.Range with ints excludes the upper bound, so num is 0 to 3. Values 0 and
-				// 3 both play the first finish sound.
-				int num = UnityEngine.Random.Range(0, 4);
+				// Random.Range with ints excludes the upper bound, so finishSound is 0 to 3. Values 0
+				// and 3 both play the first finish sound.
+				int finishSound = UnityEngine.Random.Range(0, 4);
 				if (this.GameSettings != null && this.GameSettings.GetComponent<Main>().GameMode_Parking)
 				{
 					// The single-spot and collect modes finish after one completed countdown.
 					// Multi mode waits until TimesParked reaches TimesToPark.
 					if (this.TimesParked >= 1 && base.rigidbody.velocity.magnitude < 1f)
 					{
-						GameObject gameObject = GameObject.Find("UI Root");
-						if (num == 0)
+						GameObject uiRoot = GameObject.Find("UI Root");
+						if (finishSound == 0)
 						{
-							gameObject.GetComponent<HUD_CameraScript>().FinishSoundSource1.PlayOneShot(gameObject.GetComponent<HUD_CameraScript>().FinishSound1);
+							uiRoot.GetComponent<HUD_CameraScript>().FinishSoundSource1.PlayOneShot(uiRoot.GetComponent<HUD_CameraScript>().FinishSound1);
 						}
-						else if (num == 1)
+						else if (finishSound == 1)
 						{
-							gameObject.GetComponent<HUD_CameraScript>().FinishSoundSource2.PlayOneShot(gameObject.GetComponent<HUD_CameraScript>().FinishSound2);
+							uiRoot.GetComponent<HUD_CameraScript>().FinishSoundSource2.PlayOneShot(uiRoot.GetComponent<HUD_CameraScript>().FinishSound2);
 						}
-						else if (num == 2)
+						else if (finishSound == 2)
 						{
-							gameObject.GetComponent<HUD_CameraScript>().FinishSoundSource3.PlayOneShot(gameObject.GetComponent<HUD_CameraScript>().FinishSound3);
+							uiRoot.GetComponent<HUD_CameraScript>().FinishSoundSource3.PlayOneShot(uiRoot.GetComponent<HUD_CameraScript>().FinishSound3);
 						}
-						else if (num == 3)
+						else if (finishSound == 3)
 						{
-							gameObject.GetComponent<HUD_CameraScript>().FinishSoundSource1.PlayOneShot(gameObject.GetComponent<HUD_CameraScript>().FinishSound1);
+							uiRoot.GetComponent<HUD_CameraScript>().FinishSoundSource1.PlayOneShot(uiRoot.GetComponent<HUD_CameraScript>().FinishSound1);
 						}
 						else
 						{
-							gameObject.GetComponent<HUD_CameraScript>().FinishSoundSource2.PlayOneShot(gameObject.GetComponent<HUD_CameraScript>().FinishSound2);
+							uiRoot.GetComponent<HUD_CameraScript>().FinishSoundSource2.PlayOneShot(uiRoot.GetComponent<HUD_CameraScript>().FinishSound2);
 						}
 						this.saves.save_progress();
 						if (PlayerPrefs.GetInt("DisableAds") != 1)
@@ -163,26 +163,26 @@ public class ParkingSpot : MonoBehaviour
 				{
 					if (this.TimesParked >= 1 && base.rigidbody.velocity.magnitude < 1f)
 					{
-						GameObject gameObject2 = GameObject.Find("UI Root");
-						if (num == 0)
+						GameObject uiRoot = GameObject.Find("UI Root");
+						if (finishSound == 0)
 						{
-							gameObject2.GetComponent<HUD_CameraScript>().FinishSoundSource1.PlayOneShot(gameObject2.GetComponent<HUD_CameraScript>().FinishSound1);
+							uiRoot.GetComponent<HUD_CameraScript>().FinishSoundSource1.PlayOneShot(uiRoot.GetComponent<HUD_CameraScript>().FinishSound1);
 						}
-						else if (num == 1)
+						else if (finishSound == 1)
 						{
-							gameObject2.GetComponent<HUD_CameraScript>().FinishSoundSource2.PlayOneShot(gameObject2.GetComponent<HUD_CameraScript>().FinishSound2);
+							uiRoot.GetComponent<HUD_CameraScript>().FinishSoundSource2.PlayOneShot(uiRoot.GetComponent<HUD_CameraScript>().FinishSound2);
 						}
-						else if (num == 2)
+						else if (finishSound == 2)
 						{
-							gameObject2.GetComponent<HUD_CameraScript>().FinishSoundSource3.PlayOneShot(gameObject2.GetComponent<HUD_CameraScript>().FinishSound3);
+							uiRoot.GetComponent<HUD_CameraScript>().FinishSoundSource3.PlayOneShot(uiRoot.GetComponent<HUD_CameraScript>().FinishSound3);
 						}
-						else if (num == 3)
+						else if (finishSound == 3)
 						{
-							gameObject2.GetComponent<HUD_CameraScript>().FinishSoundSource1.PlayOneShot(gameObject2.GetComponent<HUD_CameraScript>().FinishSound1);
+							uiRoot.GetComponent<HUD_CameraScript>().FinishSoundSource1.PlayOneShot(uiRoot.GetComponent<HUD_CameraScript>().FinishSound1);
 						}
 						else
 						{
-							gameObject2.GetComponent<HUD_CameraScript>().FinishSoundSource2.PlayOneShot(gameObject2.GetComponent<HUD_CameraScript>().FinishSound2);
+							uiRoot.GetComponent<HUD_CameraScript>().FinishSoundSource2.PlayOneShot(uiRoot.GetComponent<HUD_CameraScript>().FinishSound2);
 						}
 						this.saves.save_progress();
 						if (PlayerPrefs.GetInt("DisableAds") != 1)
@@ -206,26 +206,26 @@ public class ParkingSpot : MonoBehaviour
 				}
 				else if (this.GameSettings != null && this.GameSettings.GetComponent<Main>().GameMode_ParkMultiple && this.TimesParked >= this.GameSettings.GetComponent<Main>().TimesToPark && base.rigidbody.velocity.magnitude < 1f)
 				{
-					GameObject gameObject3 = GameObject.Find("UI Root");
-					if (num == 0)
+					GameObject uiRoot = GameObject.Find("UI Root");
+					if (finishSound == 0)
 					{
-						gameObject3.GetComponent<HUD_CameraScript>().FinishSoundSource1.PlayOneShot(gameObject3.GetComponent<HUD_CameraScript>().FinishSound1);
+						uiRoot.GetComponent<HUD_CameraScript>().FinishSoundSource1.PlayOneShot(uiRoot.GetComponent<HUD_CameraScript>().FinishSound1);
 					}
-					else if (num == 1)
+					else if (finishSound == 1)
 					{
-						gameObject3.GetComponent<HUD_CameraScript>().FinishSoundSource2.PlayOneShot(gameObject3.GetComponent<HUD_CameraScript>().FinishSound2);
+						uiRoot.GetComponent<HUD_CameraScript>().FinishSoundSource2.PlayOneShot(uiRoot.GetComponent<HUD_CameraScript>().FinishSound2);
 					}
-					else if (num == 2)
+					else if (finishSound == 2)
 					{
-						gameObject3.GetComponent<HUD_CameraScript>().FinishSoundSource3.PlayOneShot(gameObject3.GetComponent<HUD_CameraScript>().FinishSound3);
+						uiRoot.GetComponent<HUD_CameraScript>().FinishSoundSource3.PlayOneShot(uiRoot.GetComponent<HUD_CameraScript>().FinishSound3);
 					}
-					else if (num == 3)
+					else if (finishSound == 3)
 					{
-						gameObject3.GetComponent<HUD_CameraScript>().FinishSoundSource1.PlayOneShot(gameObject3.GetComponent<HUD_CameraScript>().FinishSound1);
+						uiRoot.GetComponent<HUD_CameraScript>().FinishSoundSource1.PlayOneShot(uiRoot.GetComponent<HUD_CameraScript>().FinishSound1);
 					}
 					else
 					{
-						gameObject3.GetComponent<HUD_CameraScript>().FinishSoundSource2.PlayOneShot(gameObject3.GetComponent<HUD_CameraScript>().FinishSound2);
+						uiRoot.GetComponent<HUD_CameraScript>().FinishSoundSource2.PlayOneShot(uiRoot.GetComponent<HUD_CameraScript>().FinishSound2);
 					}
 					this.saves.save_progress();
 					if (PlayerPrefs.GetInt("DisableAds") != 1)
@@ -281,11 +281,11 @@ public class ParkingSpot : MonoBehaviour
 					// Once keeps this tutorial step from advancing again on every stay frame.
 					if (this.saves.Tutorial)
 					{
-						GameObject gameObject = GameObject.Find("NGUI_Tutorial");
-						if (!gameObject.GetComponent<TutorialScript>().Once)
+						GameObject tutorial = GameObject.Find("NGUI_Tutorial");
+						if (!tutorial.GetComponent<TutorialScript>().Once)
 						{
-							gameObject.GetComponent<TutorialScript>().Once = true;
-							gameObject.GetComponent<TutorialScript>().NextTutorial();
+							tutorial.GetComponent<TutorialScript>().Once = true;
+							tutorial.GetComponent<TutorialScript>().NextTutorial();
 						}
 					}
 				}
@@ -304,27 +304,27 @@ public class ParkingSpot : MonoBehaviour
 		if (other.name == "PickUpCoin")
 		{
 			this.CoinsCollected++;
-			GameObject gameObject = GameObject.Find("ScoreCounterScript");
+			GameObject scoreCounter = GameObject.Find("ScoreCounterScript");
 			this.saves.current_score += 100;
-			gameObject.GetComponent<score_counter>().tim1 = this.saves.current_score + 100;
-			gameObject.GetComponent<score_counter>().current_score = this.saves.current_score + 100;
+			scoreCounter.GetComponent<score_counter>().tim1 = this.saves.current_score + 100;
+			scoreCounter.GetComponent<score_counter>().current_score = this.saves.current_score + 100;
 			this.saves.AddStar(1);
-			GameObject gameObject2 = GameObject.Find("GoogleGamesManager");
-			gameObject2.GetComponent<GoogleScript>().CheckAchievements();
+			GameObject googleGamesManager = GameObject.Find("GoogleGamesManager");
+			googleGamesManager.GetComponent<GoogleScript>().CheckAchievements();
 			// AllCoinsCollected is the PlayerPrefs copy of the same check Update uses in collect
 			// mode.
 			if (this.CoinsCollected >= this.CoinArray.Length)
 			{
 				PlayerPrefs.SetInt("AllCoinsCollected", 1);
 			}
-			GameObject gameObject3 = GameObject.Find("UI Root");
-			gameObject3.GetComponent<HUD_CameraScript>().StarSoundSource.PlayOneShot(gameObject3.GetComponent<HUD_CameraScript>().StarSound);
-			GameObject gameObject4 = GameObject.Find("CollectedStarsLabel");
-			gameObject4.GetComponent<UILabel>().text = this.saves.StarsCollected.ToString() + "/" + this.CoinArray.Length;
+			GameObject uiRoot = GameObject.Find("UI Root");
+			uiRoot.GetComponent<HUD_CameraScript>().StarSoundSource.PlayOneShot(uiRoot.GetComponent<HUD_CameraScript>().StarSound);
+			GameObject starsLabel = GameObject.Find("CollectedStarsLabel");
+			starsLabel.GetComponent<UILabel>().text = this.saves.StarsCollected.ToString() + "/" + this.CoinArray.Length;
 			if (this.saves.Tutorial)
 			{
-				GameObject gameObject5 = GameObject.Find("NGUI_Tutorial");
-				gameObject5.GetComponent<TutorialScript>().NextTutorial();
+				GameObject tutorial = GameObject.Find("NGUI_Tutorial");
+				tutorial.GetComponent<TutorialScript>().NextTutorial();
 			}
 			// Destroying the coin keeps it from being counted twice.
 			UnityEngine.Object.Destroy(other.gameObject);
@@ -363,8 +363,8 @@ public class ParkingSpot : MonoBehaviour
 			// piece, counts as a crash.
 			if (other.gameObject.name != "Plane" && other.gameObject.name != "Terrain" && other.gameObject.name != "platform" && other.gameObject.name != "GarageMiddleLayer" && other.gameObject.name != "LevelGround" && other.gameObject.name != "ground" && other.gameObject.name != "garage_parking_collision_area_b_ramp" && other.gameObject.name != "round_collision_b" && other.gameObject.name != "ground_collision_b" && other.gameObject.name != "ground_collision" && other.gameObject.name != "ground_collision 1" && other.gameObject.name != "ground_collision 2" && other.gameObject.name != "ground_collision 3" && other.gameObject.name != "Object065" && other.gameObject.name != "ground_collision_b" && other.gameObject.name != "GarageTopLayer")
 			{
-				GameObject gameObject = GameObject.Find("UI Root");
-				gameObject.GetComponent<HUD_CameraScript>().CarCrashSource.PlayOneShot(gameObject.GetComponent<HUD_CameraScript>().CarCrash);
+				GameObject uiRoot = GameObject.Find("UI Root");
+				uiRoot.GetComponent<HUD_CameraScript>().CarCrashSource.PlayOneShot(uiRoot.GetComponent<HUD_CameraScript>().CarCrash);
 				if (this.GameSettings.GetComponent<Main>().HealthBar)
 				{
 					// Each hit costs 34. Starting at 100, health goes 66, 32, then -2, so the
@@ -397,9 +397,8 @@ public class ParkingSpot : MonoBehaviour
 			// The bar loses the same share of its full width as the damage is of the starting
 			// health. With a 300 px bar, HealthOriginal 100 and Precent 34, round(300 / 100 * 34)
 			// = 102 px come off.
-			int num = Mathf.RoundToInt(this.HealthXScale / (float)this.HealthOriginal * (float)Precent);
-			UITexture component = this.HealthBar.GetComponent<UITexture>();
-			component.width -= num;
+			int widthLost = Mathf.RoundToInt(this.HealthXScale / this.HealthOriginal * Precent);
+			this.HealthBar.GetComponent<UITexture>().width -= widthLost;
 		}
 	}
 
@@ -418,8 +417,8 @@ public class ParkingSpot : MonoBehaviour
 	{
 		Debug.Log("Crashed");
 		this.saves.TotalCarCrash++;
-		GameObject gameObject = GameObject.Find("GoogleGamesManager");
-		gameObject.GetComponent<GoogleScript>().CheckAchievements();
+		GameObject googleGamesManager = GameObject.Find("GoogleGamesManager");
+		googleGamesManager.GetComponent<GoogleScript>().CheckAchievements();
 		if (PlayerPrefs.GetInt("DisableAds") != 1)
 		{
 			PlayerPrefs.SetInt("showadgameovern", PlayerPrefs.GetInt("showadgameovern") + 1);
