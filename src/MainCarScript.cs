@@ -52,13 +52,7 @@ public class MainCarScript : MonoBehaviour
 		{
 			// Builds the next spot name; level 3 with TimesParked 0 gives "parking_spot_3_1". The
 			// car needs a ParkingSpot component.
-			if (this.ParkingSpotArray[i].name == string.Concat(new object[]
-			{
-				"parking_spot_",
-				this.saves.current_lvl,
-				"_",
-				this.TempCar.GetComponent<ParkingSpot>().TimesParked + 1
-			}))
+			if (this.ParkingSpotArray[i].name == "parking_spot_" + this.saves.current_lvl + "_" + (this.TempCar.GetComponent<ParkingSpot>().TimesParked + 1))
 			{
 				this.ParkingSpotArray[i].gameObject.SetActive(true);
 			}
@@ -109,18 +103,18 @@ public class MainCarScript : MonoBehaviour
 			else
 			{
 				this.TempCar.transform.position = GameObject.Find("parking_spot_" + (this.saves.current_lvl - 1) + "_" + 2).transform.position;
-				Vector3 eulerAngles2 = this.TempCar.transform.rotation.eulerAngles;
-				eulerAngles2.y = GameObject.Find("parking_spot_" + (this.saves.current_lvl - 1) + "_" + 2).transform.rotation.eulerAngles.y;
-				this.TempCar.transform.eulerAngles = eulerAngles2;
+				Vector3 eulerAngles = this.TempCar.transform.rotation.eulerAngles;
+				eulerAngles.y = GameObject.Find("parking_spot_" + (this.saves.current_lvl - 1) + "_" + 2).transform.rotation.eulerAngles.y;
+				this.TempCar.transform.eulerAngles = eulerAngles;
 			}
 		}
 		else
 		{
 			// Level 1 starts at the scene object named "Car".
 			this.TempCar.transform.position = GameObject.Find("Car").transform.position;
-			Vector3 eulerAngles3 = this.TempCar.transform.rotation.eulerAngles;
-			eulerAngles3.y = GameObject.Find("Car").transform.rotation.eulerAngles.y;
-			this.TempCar.transform.eulerAngles = eulerAngles3;
+			Vector3 eulerAngles = this.TempCar.transform.rotation.eulerAngles;
+			eulerAngles.y = GameObject.Find("Car").transform.rotation.eulerAngles.y;
+			this.TempCar.transform.eulerAngles = eulerAngles;
 		}
 	}
 
