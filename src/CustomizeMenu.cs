@@ -682,8 +682,8 @@ CamChild.transform.localPosition = new Vector3(0, 0, Mathf.Lerp(CamChild.transfo
 		SelectMenu.SetActive(false);
 		SetIcons("", 0, "", true);
 		for (int i = 1; i <= 6; i++) {
-					GameObject VarName = (GameObject)base.GetType().GetField("Icon_" + i).GetValue(this);
-            VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField("btncar" + i).GetValue(this);
+					GameObject Icon = (GameObject)base.GetType().GetField("Icon_" + i).GetValue(this);
+            Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField("btncar" + i).GetValue(this);
 		}
 	}
 	public void ChangeMenu (string Name) {
@@ -779,91 +779,91 @@ CamChild.transform.localPosition = new Vector3(0, 0, Mathf.Lerp(CamChild.transfo
                 EditCar = true;
 			}
 	}
-	public void SetIcons (string men, int dir, string adi, bool Reset = false) {
+	public void SetIcons (string menu, int dir, string prefix, bool Reset = false) {
 		int i = 0;
-		int Yaka = 0;
-		if (men == "btnpaint" || men == "btndecail" || men == "btnneon" || men == "btnwheel" || men == "btnglass" || men == "btncar" || (Reset && adi != "" && adi != " ")) {
+		int IconNumber = 0;
+		if (menu == "btnpaint" || menu == "btndecail" || menu == "btnneon" || menu == "btnwheel" || menu == "btnglass" || menu == "btncar" || (Reset && prefix != "" && prefix != " ")) {
 					for (i = 1; i <= 6; i++) {
 					int j = 0;
-					GameObject VarName = (GameObject)base.GetType().GetField("Icon_" + i).GetValue(this);
-					if (men == "btnwheel"){
-							VarName.transform.Find("Background").GetComponent<UITexture>().width = 90;
-							VarName.transform.Find("Background").GetComponent<UITexture>().height = 90;
-					} else if (men == "btnneon") {
-							VarName.transform.Find("Background").GetComponent<UITexture>().width = 117;
-							VarName.transform.Find("Background").GetComponent<UITexture>().height = 84;
-					} else if (men == "btnpaint" || men == "btndecail") {
-							VarName.transform.Find("Background").GetComponent<UITexture>().width = 110;
-							VarName.transform.Find("Background").GetComponent<UITexture>().height = 85;
+					GameObject Icon = (GameObject)base.GetType().GetField("Icon_" + i).GetValue(this);
+					if (menu == "btnwheel"){
+							Icon.transform.Find("Background").GetComponent<UITexture>().width = 90;
+							Icon.transform.Find("Background").GetComponent<UITexture>().height = 90;
+					} else if (menu == "btnneon") {
+							Icon.transform.Find("Background").GetComponent<UITexture>().width = 117;
+							Icon.transform.Find("Background").GetComponent<UITexture>().height = 84;
+					} else if (menu == "btnpaint" || menu == "btndecail") {
+							Icon.transform.Find("Background").GetComponent<UITexture>().width = 110;
+							Icon.transform.Find("Background").GetComponent<UITexture>().height = 85;
 					} else {
-							VarName.transform.Find("Background").GetComponent<UITexture>().width = 137;
-							VarName.transform.Find("Background").GetComponent<UITexture>().height = 137;
+							Icon.transform.Find("Background").GetComponent<UITexture>().width = 137;
+							Icon.transform.Find("Background").GetComponent<UITexture>().height = 137;
 					}
 						if (Reset) {
-						VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField("btncar" + i).GetValue(this);
+						Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField("btncar" + i).GetValue(this);
 					} else {
-						if (VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Length > 1 && System.Int32.TryParse(VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Substring(VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Length - 2), out j)) {
-									 Yaka = j;
+						if (Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Length > 1 && System.Int32.TryParse(Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Substring(Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Length - 2), out j)) {
+									 IconNumber = j;
 								} else {
-	Yaka = System.Int32.Parse(VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Substring(VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Length - 1));
+	IconNumber = System.Int32.Parse(Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Substring(Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Length - 1));
 }
 						if (dir == 1) {
 							if (CarMenu.activeSelf) {
-								if (i == 1 && Yaka >= (TotalCarAmmount - 5)) {
+								if (i == 1 && IconNumber >= (TotalCarAmmount - 5)) {
 												break;
 											}
-							VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField(adi + "" + (Yaka + dir)).GetValue(this);
+							Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField(prefix + "" + (IconNumber + dir)).GetValue(this);
 							}  else if (WheelMenu.activeSelf && WheelMenuActive) {
-								if (i == 1 && Yaka >= (TotalWheelAmmount - 5)) {
+								if (i == 1 && IconNumber >= (TotalWheelAmmount - 5)) {
 												break;
 											}
-							VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField(adi + "" + (Yaka + dir)).GetValue(this);
+							Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField(prefix + "" + (IconNumber + dir)).GetValue(this);
 							}  else if (WheelMenu.activeSelf && WheelColorMenuActive) {
-								if (i == 1 && Yaka >= (TotalPaintAmmount - 5)) {
+								if (i == 1 && IconNumber >= (TotalPaintAmmount - 5)) {
 												break;
 											}
-							VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField(adi + "" + (Yaka + dir)).GetValue(this);
+							Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField(prefix + "" + (IconNumber + dir)).GetValue(this);
 							} else if (PaintMenu.activeSelf && !DecalMenuActive) {
-								if (i == 1 && Yaka >= (TotalPaintAmmount - 5)) {
+								if (i == 1 && IconNumber >= (TotalPaintAmmount - 5)) {
 												break;
 											}
-							VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField(adi + "" + (Yaka + dir)).GetValue(this);
+							Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField(prefix + "" + (IconNumber + dir)).GetValue(this);
 							} else if (PaintMenu.activeSelf && DecalMenuActive) {
 								if (TotalDecalAmmount <= 6) {
-									if (i == 1 && Yaka >= (TotalDecalAmmount - 4)) {
+									if (i == 1 && IconNumber >= (TotalDecalAmmount - 4)) {
 												break;
 											}
 									} else {
-									if (i == 1 && Yaka >= (TotalDecalAmmount - 5)) {
+									if (i == 1 && IconNumber >= (TotalDecalAmmount - 5)) {
 												break;
 											}
 									}
-							VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField(adi + "" + (Yaka + dir)).GetValue(this);
+							Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField(prefix + "" + (IconNumber + dir)).GetValue(this);
 							} else if (GlassMenu.activeSelf && !NeonMenuActive) {
-								if (i == 1 && Yaka >= (TotalGlassAmmount - 5)) {
+								if (i == 1 && IconNumber >= (TotalGlassAmmount - 5)) {
 												break;
 											}
-							VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField(adi + "" + (Yaka + dir)).GetValue(this);
+							Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField(prefix + "" + (IconNumber + dir)).GetValue(this);
 							} else if (GlassMenu.activeSelf && NeonMenuActive) {
-								if (i == 1 && Yaka >= (TotalNeonAmmount - 5)) {
+								if (i == 1 && IconNumber >= (TotalNeonAmmount - 5)) {
 												break;
 											}
-							VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField(adi + "" + (Yaka + dir)).GetValue(this);
+							Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField(prefix + "" + (IconNumber + dir)).GetValue(this);
 							}
 						} else if (dir == -1) {
-							if (i == 1 && Yaka <= 1) {
+							if (i == 1 && IconNumber <= 1) {
 												break;
 											}
-							VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField(adi + "" + (Yaka + dir)).GetValue(this);
+							Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField(prefix + "" + (IconNumber + dir)).GetValue(this);
 						} else {
 						if (PaintMenu.activeSelf && DecalMenuActive) {
 							if (i > 3) {
-							VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField(men + "" + Yaka).GetValue(this);
+							Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField(menu + "" + IconNumber).GetValue(this);
 						} else {
-							VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField(men + "" + 1).GetValue(this);
+							Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField(menu + "" + 1).GetValue(this);
 						}
 						} else {
-							VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField(men + "" + Yaka).GetValue(this);
+							Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)base.GetType().GetField(menu + "" + IconNumber).GetValue(this);
 						}
 						}
 }
@@ -1104,7 +1104,6 @@ CamChild.transform.localPosition = new Vector3(0, 0, Mathf.Lerp(CamChild.transfo
 					CheckIcons();
 	}
 	public void ChangePaint (int num) {
-		int TotalPaintAmount = TotalPaintAmmount;
 								TempCar.GetComponent<CarUserControl>().SelectedPaint = num;
 								if (!((bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Paint_" + num).GetValue(TempCar.GetComponent<CarUserControl>()))) {
       		Icon_Unlock.SetActive(true);
@@ -1112,18 +1111,17 @@ CamChild.transform.localPosition = new Vector3(0, 0, Mathf.Lerp(CamChild.transfo
         		} else {
         			Icon_Unlock.SetActive(false);
         	}
-									if (TempCar.GetComponent<CarUserControl>().SelectedPaint > TotalPaintAmount) {
+									if (TempCar.GetComponent<CarUserControl>().SelectedPaint > TotalPaintAmmount) {
 						TempCar.GetComponent<CarUserControl>().SelectedPaint = 1;
 					  }
 					  if (TempCar.GetComponent<CarUserControl>().SelectedPaint < 1) {
-					  	TempCar.GetComponent<CarUserControl>().SelectedPaint = TotalPaintAmount;
+					  	TempCar.GetComponent<CarUserControl>().SelectedPaint = TotalPaintAmmount;
 					}
 					TempCar.GetComponent<CarUserControl>().SetCarCustomization();
 					CheckCorrect();
 					CheckIcons();
 	}
 	public void ChangeWheelColor (int num) {
-		int TotalPaintAmount = TotalPaintAmmount;
 		if (!((bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_WheelsColor_" + num).GetValue(TempCar.GetComponent<CarUserControl>()))) {
       		Icon_Unlock.SetActive(true);
       		Icon_Unlock.transform.Find("CostLabel").GetComponent<UILabel>().text = WheelColorCost.ToString();
@@ -1131,18 +1129,17 @@ CamChild.transform.localPosition = new Vector3(0, 0, Mathf.Lerp(CamChild.transfo
         			Icon_Unlock.SetActive(false);
         	}
 						TempCar.GetComponent<CarUserControl>().SelectedWheelsColor = num;
-									if (TempCar.GetComponent<CarUserControl>().SelectedWheelsColor > TotalPaintAmount) {
+									if (TempCar.GetComponent<CarUserControl>().SelectedWheelsColor > TotalPaintAmmount) {
 						TempCar.GetComponent<CarUserControl>().SelectedWheelsColor = 1;
 					  }
 					  if (TempCar.GetComponent<CarUserControl>().SelectedWheelsColor < 1) {
-					  	TempCar.GetComponent<CarUserControl>().SelectedWheelsColor = TotalPaintAmount;
+					  	TempCar.GetComponent<CarUserControl>().SelectedWheelsColor = TotalPaintAmmount;
 					}
 					TempCar.GetComponent<CarUserControl>().SetCarCustomization();
 					CheckCorrect();
 					CheckIcons();
 	}
 	public void ChangeGlass (int num) {
-		int TotalPaintAmount = TotalGlassAmmount;
 		if (!((bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Glass_" + num).GetValue(TempCar.GetComponent<CarUserControl>()))) {
       		Icon_Unlock.SetActive(true);
       		Icon_Unlock.transform.Find("CostLabel").GetComponent<UILabel>().text = GlassCost.ToString();
@@ -1150,18 +1147,17 @@ CamChild.transform.localPosition = new Vector3(0, 0, Mathf.Lerp(CamChild.transfo
         			Icon_Unlock.SetActive(false);
         	}
 						TempCar.GetComponent<CarUserControl>().SelectedGlass = num;
-									if (TempCar.GetComponent<CarUserControl>().SelectedGlass > TotalPaintAmount) {
+									if (TempCar.GetComponent<CarUserControl>().SelectedGlass > TotalGlassAmmount) {
 						TempCar.GetComponent<CarUserControl>().SelectedGlass = 1;
 					  }
 					  if (TempCar.GetComponent<CarUserControl>().SelectedGlass < 1) {
-					  	TempCar.GetComponent<CarUserControl>().SelectedGlass = TotalPaintAmount;
+					  	TempCar.GetComponent<CarUserControl>().SelectedGlass = TotalGlassAmmount;
 					}
 					TempCar.GetComponent<CarUserControl>().SetCarCustomization();
 					CheckCorrect();
 					CheckIcons();
 	}
 	public void ChangeNeon (int num) {
-		int TotalPaintAmount = TotalNeonAmmount;
 		if (!((bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Neon_" + num).GetValue(TempCar.GetComponent<CarUserControl>()))) {
       		Icon_Unlock.SetActive(true);
       		Icon_Unlock.transform.Find("CostLabel").GetComponent<UILabel>().text = NeonCost.ToString();
@@ -1169,19 +1165,19 @@ CamChild.transform.localPosition = new Vector3(0, 0, Mathf.Lerp(CamChild.transfo
         			Icon_Unlock.SetActive(false);
         	}
 						TempCar.GetComponent<CarUserControl>().SelectedNeon = num;
-									if (TempCar.GetComponent<CarUserControl>().SelectedNeon > TotalPaintAmount) {
+									if (TempCar.GetComponent<CarUserControl>().SelectedNeon > TotalNeonAmmount) {
 						TempCar.GetComponent<CarUserControl>().SelectedNeon = 1;
 					  }
 					  if (TempCar.GetComponent<CarUserControl>().SelectedNeon < 1) {
-					  	TempCar.GetComponent<CarUserControl>().SelectedNeon = TotalPaintAmount;
+					  	TempCar.GetComponent<CarUserControl>().SelectedNeon = TotalNeonAmmount;
 					}
 					TempCar.GetComponent<CarUserControl>().SetCarCustomization();
 					CheckCorrect();
 					CheckIcons();
 	}
 	public void ChangeDecal (int num) {
-		int TotalPaintAmount = TotalDecalAmmount;
-		TotalPaintAmount++;
+		int LastDecal = TotalDecalAmmount;
+		LastDecal++;
 		if (!((bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Decals_" + num).GetValue(TempCar.GetComponent<CarUserControl>()))) {
       		Icon_Unlock.SetActive(true);
       		Icon_Unlock.transform.Find("CostLabel").GetComponent<UILabel>().text = DecalsCost.ToString();
@@ -1190,12 +1186,12 @@ CamChild.transform.localPosition = new Vector3(0, 0, Mathf.Lerp(CamChild.transfo
 		}
 						TempCar.GetComponent<CarUserControl>().SelectedDecals = num;
 							 Debug.Log(num);
-							 Debug.Log(TotalPaintAmount);
-									if (TempCar.GetComponent<CarUserControl>().SelectedDecals > TotalPaintAmount) {
+							 Debug.Log(LastDecal);
+									if (TempCar.GetComponent<CarUserControl>().SelectedDecals > LastDecal) {
 						TempCar.GetComponent<CarUserControl>().SelectedDecals = 1;
 					  }
 					  if (TempCar.GetComponent<CarUserControl>().SelectedDecals < 1) {
-					  	TempCar.GetComponent<CarUserControl>().SelectedDecals = TotalPaintAmount;
+					  	TempCar.GetComponent<CarUserControl>().SelectedDecals = LastDecal;
 					}
 					TempCar.GetComponent<CarUserControl>().SetCarCustomization();
 					CheckCorrect();
@@ -1209,57 +1205,57 @@ CamChild.transform.localPosition = new Vector3(0, 0, Mathf.Lerp(CamChild.transfo
 	}
 	public void CheckIcons () {
 		int FoundVar = 0;
-		int RealNum = 0;
+		int IconNumber = 0;
 					for (int i = 1; i <= 6; i++) {
-					GameObject VarName = (GameObject)base.GetType().GetField("Icon_" + i).GetValue(this);
-						if (VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Length > 1 && System.Int32.TryParse(VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Substring(VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Length - 2), out FoundVar)) {
-									 RealNum = FoundVar;
+					GameObject Icon = (GameObject)base.GetType().GetField("Icon_" + i).GetValue(this);
+						if (Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Length > 1 && System.Int32.TryParse(Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Substring(Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Length - 2), out FoundVar)) {
+									 IconNumber = FoundVar;
 								} else {
-	RealNum = System.Int32.Parse(VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Substring(VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Length - 1));
+	IconNumber = System.Int32.Parse(Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Substring(Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Length - 1));
 }
-					Debug.Log(VarName.transform.Find("Background").GetComponent<UITexture>().mainTexture.name);
+					Debug.Log(Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture.name);
 					if (PaintMenu.activeSelf && PaintMenuActive) {
-							if ((bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Paint_" + RealNum).GetValue(TempCar.GetComponent<CarUserControl>())) {
-							VarName.transform.Find("Locked").gameObject.SetActive(false);
+							if ((bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Paint_" + IconNumber).GetValue(TempCar.GetComponent<CarUserControl>())) {
+							Icon.transform.Find("Locked").gameObject.SetActive(false);
 						} else {
-							VarName.transform.Find("Locked").gameObject.SetActive(true);
+							Icon.transform.Find("Locked").gameObject.SetActive(true);
 						}
 					} else if (PaintMenu.activeSelf && DecalMenuActive) {
-						Debug.Log(RealNum);
-							if ((bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Decals_" + RealNum).GetValue(TempCar.GetComponent<CarUserControl>())) {
-							VarName.transform.Find("Locked").gameObject.SetActive(false);
+						Debug.Log(IconNumber);
+							if ((bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Decals_" + IconNumber).GetValue(TempCar.GetComponent<CarUserControl>())) {
+							Icon.transform.Find("Locked").gameObject.SetActive(false);
 						} else {
-							VarName.transform.Find("Locked").gameObject.SetActive(true);
+							Icon.transform.Find("Locked").gameObject.SetActive(true);
 						}
 					} else if (CarMenu.activeSelf) {
-							if ((bool)saves.GetType().GetField("Bought_Car_" + RealNum).GetValue(saves)) {
-							VarName.transform.Find("Locked").gameObject.SetActive(false);
+							if ((bool)saves.GetType().GetField("Bought_Car_" + IconNumber).GetValue(saves)) {
+							Icon.transform.Find("Locked").gameObject.SetActive(false);
 						} else {
-							VarName.transform.Find("Locked").gameObject.SetActive(true);
+							Icon.transform.Find("Locked").gameObject.SetActive(true);
 						}
 					} else if (WheelMenu.activeSelf && WheelMenuActive) {
-							if ((bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Wheels_" + RealNum).GetValue(TempCar.GetComponent<CarUserControl>())) {
-							VarName.transform.Find("Locked").gameObject.SetActive(false);
+							if ((bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Wheels_" + IconNumber).GetValue(TempCar.GetComponent<CarUserControl>())) {
+							Icon.transform.Find("Locked").gameObject.SetActive(false);
 						} else {
-							VarName.transform.Find("Locked").gameObject.SetActive(true);
+							Icon.transform.Find("Locked").gameObject.SetActive(true);
 						}
 					} else if (WheelMenu.activeSelf && WheelColorMenuActive) {
-							if ((bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_WheelsColor_" + RealNum).GetValue(TempCar.GetComponent<CarUserControl>())) {
-							VarName.transform.Find("Locked").gameObject.SetActive(false);
+							if ((bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_WheelsColor_" + IconNumber).GetValue(TempCar.GetComponent<CarUserControl>())) {
+							Icon.transform.Find("Locked").gameObject.SetActive(false);
 						} else {
-							VarName.transform.Find("Locked").gameObject.SetActive(true);
+							Icon.transform.Find("Locked").gameObject.SetActive(true);
 						}
 					} else if (GlassMenu.activeSelf && GlassMenuActive) {
-							if ((bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Glass_" + RealNum).GetValue(TempCar.GetComponent<CarUserControl>())) {
-							VarName.transform.Find("Locked").gameObject.SetActive(false);
+							if ((bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Glass_" + IconNumber).GetValue(TempCar.GetComponent<CarUserControl>())) {
+							Icon.transform.Find("Locked").gameObject.SetActive(false);
 						} else {
-							VarName.transform.Find("Locked").gameObject.SetActive(true);
+							Icon.transform.Find("Locked").gameObject.SetActive(true);
 						}
 					} else if (GlassMenu.activeSelf && NeonMenuActive) {
-							if ((bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Neon_" + RealNum).GetValue(TempCar.GetComponent<CarUserControl>())) {
-							VarName.transform.Find("Locked").gameObject.SetActive(false);
+							if ((bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Neon_" + IconNumber).GetValue(TempCar.GetComponent<CarUserControl>())) {
+							Icon.transform.Find("Locked").gameObject.SetActive(false);
 						} else {
-							VarName.transform.Find("Locked").gameObject.SetActive(true);
+							Icon.transform.Find("Locked").gameObject.SetActive(true);
 						}
 					}
 				}
