@@ -138,7 +138,7 @@ public Texture2D btncar17;
 	public Texture2D btnwheel12;
 	public Texture2D btnwheel13;
 	public Texture2D btnwheel14;
-	private AudioSource SetUpEngineAudioSource(AudioClip clip, float vol = 0.5f) {
+	private AudioSource SetUpAudioSource(AudioClip clip, float vol = 0.5f) {
 
 		AudioSource source = Camera.main.gameObject.AddComponent<AudioSource>();
 
@@ -191,10 +191,10 @@ public Texture2D btncar17;
 	public AudioSource BuySoundSource;
 	// Use this for initialization
 	void Start () {
-		ClickSoundSource = SetUpEngineAudioSource(ClickSound, 0.5f);
-		EditSoundSource = SetUpEngineAudioSource(EditSound, 0.5f);
-		PaintSoundSource = SetUpEngineAudioSource(PaintSound, 0.5f);
-		BuySoundSource = SetUpEngineAudioSource(BuySound, 0.5f);
+		ClickSoundSource = SetUpAudioSource(ClickSound, 0.5f);
+		EditSoundSource = SetUpAudioSource(EditSound, 0.5f);
+		PaintSoundSource = SetUpAudioSource(PaintSound, 0.5f);
+		BuySoundSource = SetUpAudioSource(BuySound, 0.5f);
 
 		SelectedCar = saves.SelectedCar;
 		saves.LicensePlate = LicensePlateInput.GetComponent<UIInput>().value;

@@ -90,13 +90,13 @@ public class HUD_CameraScript : MonoBehaviour
 	private AudioSource SwitchGearCrackSource;
 	
 	// sound
-	private AudioSource SetUpEngineAudioSource( AudioClip clip, float vol = 0.5f, bool lll = false) 
+	private AudioSource SetUpAudioSource( AudioClip clip, float vol = 0.5f, bool loop = false) 
 	{
 		// create the new audio source component on the game object and set up its properties
 		AudioSource source = Camera.main.gameObject.AddComponent<AudioSource>();
 		source.clip = clip;
 		source.volume = vol;
-		source.loop = lll;
+		source.loop = loop;
 		source.minDistance = 5;
 		source.dopplerLevel = 0f;
 		
@@ -105,17 +105,17 @@ public class HUD_CameraScript : MonoBehaviour
 	
 	private void Start()
 	{
-		PoliceSirenesSource = SetUpEngineAudioSource(PoliceSirenes, 0.2f, true);
-		BuySoundSource = SetUpEngineAudioSource(BuySound,0.5f,false);
-		ClickSoundSource = SetUpEngineAudioSource(ClickSound,0.5f,false);
-		POPSoundSource = SetUpEngineAudioSource(POPSound,0.5f,false);
-		StarSoundSource = SetUpEngineAudioSource(StarSound,0.5f,false);
-		SwitchGearSource = SetUpEngineAudioSource(SwitchGear,0.5f,false);
-		SwitchGearCrackSource = SetUpEngineAudioSource(SwitchGearCrack,0.1f,false);
-		CarCrashSource = SetUpEngineAudioSource(CarCrash,0.5f,false);
-		FinishSoundSource1 = SetUpEngineAudioSource(FinishSound1, 0.5f,false);
-		FinishSoundSource2 = SetUpEngineAudioSource(FinishSound2, 0.5f,false);
-		FinishSoundSource3 = SetUpEngineAudioSource(FinishSound3, 0.5f,false);
+		PoliceSirenesSource = SetUpAudioSource(PoliceSirenes, 0.2f, true);
+		BuySoundSource = SetUpAudioSource(BuySound,0.5f,false);
+		ClickSoundSource = SetUpAudioSource(ClickSound,0.5f,false);
+		POPSoundSource = SetUpAudioSource(POPSound,0.5f,false);
+		StarSoundSource = SetUpAudioSource(StarSound,0.5f,false);
+		SwitchGearSource = SetUpAudioSource(SwitchGear,0.5f,false);
+		SwitchGearCrackSource = SetUpAudioSource(SwitchGearCrack,0.1f,false);
+		CarCrashSource = SetUpAudioSource(CarCrash,0.5f,false);
+		FinishSoundSource1 = SetUpAudioSource(FinishSound1, 0.5f,false);
+		FinishSoundSource2 = SetUpAudioSource(FinishSound2, 0.5f,false);
+		FinishSoundSource3 = SetUpAudioSource(FinishSound3, 0.5f,false);
 		
 		wheelCenter = UIcam.WorldToScreenPoint(NGUIwheel.GetComponent<UIWidget>().worldCenter);
 		
@@ -134,9 +134,9 @@ public class HUD_CameraScript : MonoBehaviour
 		PoliceSirenesSource.Play();
 	}
 	
-	private bool RoughlyEqual(float a, float b, float num = 1.5f)
+	private bool RoughlyEqual(float a, float b, float epsilon = 1.5f)
 	{
-		return (Mathf.Abs(Mathf.DeltaAngle(a, b)) < num);
+		return (Mathf.Abs(Mathf.DeltaAngle(a, b)) < epsilon);
 	}
 	
 	private void Update()

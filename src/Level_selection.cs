@@ -30,7 +30,7 @@ public class Level_selection : MonoBehaviour {
 	private int AreaNum = 1;//Defaulted to Area 1
 
 	
-	private AudioSource SetUpEngineAudioSource(AudioClip clip, float vol = 0.5F) {
+	private AudioSource SetUpAudioSource(AudioClip clip, float vol = 0.5F) {
 
 		// create the new audio source component on the game object and set up its properties
 		AudioSource source = cc.gameObject.AddComponent<AudioSource>();
@@ -47,7 +47,7 @@ public class Level_selection : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		saves.PlayArea = 1;
-		ClickSoundSource = SetUpEngineAudioSource(ClickSound, 0.5F);
+		ClickSoundSource = SetUpAudioSource(ClickSound, 0.5F);
 		detect_level();
 		
 		GameObject money = GameObject.Find("MoneyLabel");
@@ -264,8 +264,8 @@ public class Level_selection : MonoBehaviour {
 	}
 	
 	System.Collections.IEnumerator LoadingLevel(string Name) {
-		AsyncOperation thing = Application.LoadLevelAdditiveAsync(Name);
-		yield return thing;
+		AsyncOperation async = Application.LoadLevelAdditiveAsync(Name);
+		yield return async;
 		Debug.Log("Loading complete");
 	}
 	

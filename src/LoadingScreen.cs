@@ -26,7 +26,7 @@ public class LoadingScreen : MonoBehaviour {
 	private float Speed = 16f;
 	
 	
-	private AudioSource SetUpEngineAudioSource(AudioClip clip, float vol = 0.5F) {
+	private AudioSource SetUpAudioSource(AudioClip clip, float vol = 0.5F) {
 
 		// create the new audio source component on the game object and set up its properties
 		AudioSource source = Camera.main.gameObject.AddComponent<AudioSource>();
@@ -48,7 +48,7 @@ public class LoadingScreen : MonoBehaviour {
 			flareshow.camera.enabled = false;
 		}
 		
-		TransitionSoundSource = SetUpEngineAudioSource(TransitionSound, 0.5F);
+		TransitionSoundSource = SetUpAudioSource(TransitionSound, 0.5F);
 		
 		OpenClose(1);
 	}

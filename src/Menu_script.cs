@@ -22,15 +22,15 @@ public class menu_script : MonoBehaviour {
 	/// Adds a new AudioSource to the main camera on every call. Only a looping clip starts right
 	/// away; one-shot clips are played later with PlayOneShot.
 	/// </summary>
-	AudioSource SetUpEngineAudioSource (AudioClip clip, float vol = 0.5f, bool lp = false ) {
+	AudioSource SetUpAudioSource (AudioClip clip, float vol = 0.5f, bool loop = false ) {
 		AudioSource source;
 		
 		source = Camera.main.gameObject.AddComponent<AudioSource>();
 
 		source.clip         = clip;
 		source.volume       = vol;
-		source.loop         = lp;
-		if(lp){
+		source.loop         = loop;
+		if(loop){
 			source.Play();
 		}
 
@@ -43,7 +43,7 @@ public class menu_script : MonoBehaviour {
 
 		PlayerPrefs.SetInt("currentdayofyear" , System.DateTime.Now.DayOfYear);
 
-		ClickSoundSource = SetUpEngineAudioSource(ClickSound, 0.5f, false);
+		ClickSoundSource = SetUpAudioSource(ClickSound, 0.5f, false);
 		
 		SetSAVES();
 		

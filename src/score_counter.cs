@@ -31,8 +31,7 @@ public class score_counter : MonoBehaviour {
 			if(!saves.Pause && !saves.level_comp && !saves.level_failed){
 				current_score = saves.current_score;
 				tim1 -= 2f * Time.deltaTime;
-				float tim3 = tim1;
-				current_score = Mathf.CeilToInt(tim3);
+				current_score = Mathf.CeilToInt(tim1);
 				// Only the shown score is clamped at 0. tim1 keeps going below zero.
 				if(current_score <=0){
 					current_score = 0;
